@@ -1,0 +1,3 @@
+// A pickup worth more than a coin; its value is set in its prefab.
+public class Gift : Coin {
+}
