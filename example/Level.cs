@@ -363,10 +363,22 @@ public static class Level
 			if (panel.gameObject.activeInHierarchy)
 				lines.Add(panel.name);
 		}
-		string text = "panels: " + string.Join(", ", lines);
+		string text = "panels: " + string.Join(", ", lines) + "; coins " + GameManager.Coin;
 		PlayerControl player = GameManager.Instance ? GameManager.Instance.player : null;
 		if (player && player.gameObject.activeInHierarchy)
 			text += "\nbug at " + player.transform.position + " facing " + (player.facingRight ? "right" : "left");
+		if (GameManager.Instance)
+		{
+			foreach (GameObject enemy in GameManager.Instance.spawner.GetComponent<Spawner>().enemies)
+			{
+				GameObject body = GameObject.Find(enemy.name + "(Clone)");
+				if (body)
+					text += "\nbody " + body.name + " at " + body.transform.position;
+			}
+		}
+		BlackFade fade = UnityEngine.Object.FindObjectOfType<BlackFade>();
+		if (fade && fade.spiteBg.gameObject.activeInHierarchy)
+			text += "\nblack screen, alpha " + fade.spiteBg.color.a.ToString("0.00");
 		if (ui)
 		{
 			foreach (UILabel label in ui.GetComponentsInChildren<UILabel>())

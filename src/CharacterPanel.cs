@@ -265,7 +265,10 @@ public class CharacterPanel : MonoBehaviour {
 			PlayerPrefs.SetInt("meltavik_vip",1);
 			PlayerPrefs.Save();
 			GameManager.Instance.UnLockCharacterById(character);
-			ChangeUIState();
+			// Restore is reached from the settings; the carousel is set up only once it has been shown.
+			if(gameObject.activeInHierarchy){
+				ChangeUIState();
+			}
 		}
 		
 	}

@@ -6,7 +6,7 @@ public class StartTests
 	public void TheLevelLoadsOnTheMenuWithTheSdkReady()
 	{
 		Game.Start();
-		Assert.StartsWith("panels: Menu\n", Game.Screen() + "\n");
+		Assert.StartsWith("panels: Menu;", Level.Screen());
 		Assert.Contains("SdkBridge.SDK_Init", Game.log.ToString());
 		Assert.Contains("SdkBridge.PAY_Init", Game.log.ToString());
 	}
