@@ -18,9 +18,6 @@ namespace UnityEngine
 		public static bool operator ==(Object a, Object b) { return ReferenceEquals(Live(a), Live(b)); }
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
 		public static implicit operator bool(Object o) { return Live(o) != null; }
-		public override bool Equals(object other) { return other is Object o ? this == o : other == null && Live(this) == null; }
-		public override int GetHashCode() { return base.GetHashCode(); }
-		public override string ToString() { return name; }
 
 		public static T Instantiate<T>(T original) where T : Object
 		{
@@ -304,7 +301,6 @@ namespace UnityEngine
 	{
 		public GameObject gameObject { get; internal set; }
 		public Transform transform { get { return gameObject.transform; } }
-		public string tag { get { return gameObject.tag; } }
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
 		public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
