@@ -27,10 +27,14 @@ namespace UnityEngine
 			var bodies = new List<Rigidbody2D>();
 			foreach (GameObject root in GameObject.roots.ToArray())
 			{
-				if (root.activeSelf)
+				if (!root.activeSelf)
+					continue;
+				foreach (Component c in root.GetComponentsInChildren<Component>())
 				{
-					behaviours.AddRange(root.GetComponentsInChildren<MonoBehaviour>());
-					bodies.AddRange(root.GetComponentsInChildren<Rigidbody2D>());
+					if (c is MonoBehaviour b)
+						behaviours.Add(b);
+					else if (c is Rigidbody2D body)
+						bodies.Add(body);
 				}
 			}
 			foreach (MonoBehaviour b in behaviours)

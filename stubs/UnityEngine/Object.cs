@@ -21,7 +21,7 @@ namespace UnityEngine
 
 		public static T Instantiate<T>(T original) where T : Object
 		{
-			GameObject source = original as GameObject ?? ((Component)(Object)original).gameObject;
+			GameObject source = GameObjectOf(original);
 			var map = new Dictionary<Object, Object>();
 			GameObject copy = CopyTree(source, null, map);
 			foreach (KeyValuePair<Object, Object> pair in map)
@@ -39,7 +39,7 @@ namespace UnityEngine
 			Host.building++;
 			T clone = Instantiate(original);
 			Host.building--;
-			GameObject go = clone as GameObject ?? ((Component)(Object)clone).gameObject;
+			GameObject go = GameObjectOf(clone);
 			go.transform.position = position;
 			go.transform.rotation = rotation;
 			go.Wake();
@@ -111,7 +111,12 @@ namespace UnityEngine
 
 		public static void DontDestroyOnLoad(Object o)
 		{
-			(o as GameObject ?? ((Component)o).gameObject).kept = true;
+			GameObjectOf(o).kept = true;
+		}
+
+		static GameObject GameObjectOf(Object o)
+		{
+			return o as GameObject ?? ((Component)o).gameObject;
 		}
 
 		public static T FindObjectOfType<T>() where T : Object
