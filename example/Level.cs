@@ -66,6 +66,7 @@ public static class Level
 		Button("Replay", end, "BtnGameReplay");
 		Button("Rank", end, "ButtonRank");
 		Button("Share", end, "ButtonShare");
+		end.sharePhoto = Make("Photo", end.transform).AddComponent<UITexture>();
 		end.bannerAds = Banner("BannerAds", end);
 		end.adsButton = Button("Ads", end.bannerAds.transform, end.gameObject, "ButtonAds");
 		end.adsLabel = Label("Label", end.bannerAds.transform, "");
@@ -383,6 +384,11 @@ public static class Level
 		{
 			foreach (UILabel label in ui.GetComponentsInChildren<UILabel>())
 				text += "\n  " + Path(label.transform) + ": " + label.text;
+			foreach (UITexture photo in ui.GetComponentsInChildren<UITexture>())
+			{
+				if (photo.mainTexture)
+					text += "\n  " + Path(photo.transform) + ": picture " + photo.mainTexture.width + "x" + photo.mainTexture.height;
+			}
 		}
 		return text;
 	}

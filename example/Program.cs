@@ -1,5 +1,5 @@
 // The start: loads the level, then reads typed commands, one a line, and after each prints what the
-// log said, the active panels and every active label's text.
+// log said, the active panels, every active label's text and the pictures shown.
 using System;
 
 public static class Program

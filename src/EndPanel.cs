@@ -23,7 +23,7 @@ public class EndPanel : MonoBehaviour {
 	private bool showRate;
 	
 	// 截分享图，加载到UITexture上
-	private UITexture sharePhoto;
+	public UITexture sharePhoto;
 	
 	void Start () {
 	}

@@ -13,6 +13,7 @@ public class EndTests
 		Game.Round(2);
 		Assert.Equal("TOP 2", Game.Label("UI/End/Top"));
 		Assert.True(Game.Shown("UI/End/BannerAds"));
+		Assert.Equal(UnityEngine.Screen.width, GameObject.Find("UI/End/Photo").GetComponent<UITexture>().mainTexture.width);
 		Game.Do("frames 30");
 		string log = Game.Log();
 		Assert.Contains("GC_ReportGameScore 2", log);
