@@ -41,7 +41,7 @@ public class CharacterPanel : MonoBehaviour {
 		// Model i sits at i*charGap under the anchor, so moving the anchor to -i*charGap centres
 		// it; with charGap 0.7, index 2 gives an anchor x of -1.4.
 		for(int i=0;i<playerPrefabs.Count;i++){
-			Character poi=(Character)GameObject.Instantiate(playerPrefabs[i]);
+			Character poi=GameObject.Instantiate(playerPrefabs[i]);
 			poi.transform.parent=characterAnchor;
 			poi.transform.localPosition=new Vector3(i*charGap,0,0);
 			points.Add(new Vector3(-i*charGap,-0.2f,-0.8f));
