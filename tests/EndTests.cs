@@ -83,14 +83,14 @@ public class EndTests
 		Assert.Equal(0, GameManager.Coin);
 		Game.Do("frames 10");
 		Assert.Equal(GameManager.mGachaGold, GameManager.Coin);
-		Assert.Equal("100", Game.Label("UI/Gift/Content/Coins"));
+		Assert.Equal(GameManager.mGachaGold.ToString(), Game.Label("UI/Gift/Content/Coins"));
 
 		Game.Do("click UI/Gift/Play");
 		Assert.Equal("FREE GIFT IN TIME 6 H 0 M", Game.Manager.endPanel.giftLable.text);
 		Assert.False(Game.Shown("UI/End/BannerGift/Gift"));
 
 		PlayerPrefs.SetString("LastFreeSpinDate", DateTime.Now.AddHours(-6).AddMinutes(5).Ticks.ToString());
-		Assert.Equal(5, (int)Math.Round(Game.Manager.GetTimeToNextSpin().TotalMinutes));
+		Assert.Equal(5, Math.Round(Game.Manager.GetTimeToNextSpin().TotalMinutes));
 		Game.Manager.endPanel.Show();
 		Assert.Equal("FREE GIFT IN TIME 5 M", Game.Manager.endPanel.giftLable.text);
 
